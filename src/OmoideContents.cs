@@ -63,6 +63,10 @@ public class OmoideContents : MonoBehaviour {
         n++;
         Image image = obj["RowOmoide"].FindDeep("Row" + n).GetComponent<Image>();
         Button button = obj["RowOmoide"].FindDeep("Row" + n).GetComponent<Button>();
+        // タップでこのおもいでを選択
+        if (button.onClick.GetPersistentEventCount() == 0) {
+            button.onClick.AddListener(delegate () { SylaRiaFramework.App.selectOmoideID = n; });
+        }
 
         // A negative value means locked: the icon is cleared and the button disabled; zero or
         // above counts as unlocked.

@@ -144,6 +144,7 @@ public class StatusContents : MonoBehaviour {
             }
 
             var ba = www.bytes;
+            Directory.CreateDirectory(Application.persistentDataPath + "/Img");
             File.WriteAllBytes(Application.persistentDataPath + "/Img/src.png", ba);
 
             callback(fileID);
