@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
 using UnityEngine.UI;
@@ -87,9 +88,9 @@ public class StatusTests : GameTest {
     public void SubStoryTapOpensItsMemoirsAndCloseResetsTheSelection() {
         User.SetData("tutorial_complete", 1);
         App.cntLookedStory[2] = 1;
-        App.storyTexts = new System.Collections.Generic.List<System.Collections.Generic.List<string>> {
-            new System.Collections.Generic.List<string> { "a" },
-            new System.Collections.Generic.List<string> { "b", "c" },
+        App.storyTexts = new List<List<string>> {
+            new List<string> { "a" },
+            new List<string> { "b", "c" },
         };
         Scene.Load();
         Frames(1);
