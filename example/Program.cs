@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using UnityEngine;
-using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using SylaRiaFramework;
 
@@ -33,11 +32,11 @@ public static class Program {
         SoundManager.soundAmountSize = 3 * Console.SIZE_MB;
 
         Scene.Load();
-        Frames(61);
-        Tap(GameObject.Find("WindowOmoide").FindDeep("Row3"));
-        Frames(1);
-        Tap(GameObject.Find("OmoideButton"));
-        Frames(1);
+        Scene.Frames(61);
+        Scene.Tap(GameObject.Find("WindowOmoide").FindDeep("Row3"));
+        Scene.Frames(1);
+        Scene.Tap(GameObject.Find("OmoideButton"));
+        Scene.Frames(1);
 
         System.Console.Write(GameObject.Find("Console").GetComponent<Text>().text);
         System.Console.WriteLine("background: " + Name(GameObject.Find("TouchProd").GetComponent<SpriteRenderer>().sprite));
@@ -57,22 +56,6 @@ public static class Program {
         GameObject arrow = GameObject.Find("tutorial_arrow");
         System.Console.WriteLine("tutorial: popup " + (GameObject.Find("tutorial_1") != null ? "tutorial_1" : "(none)")
             + ", arrow at " + arrow.transform.position.x + "," + arrow.transform.position.y);
-    }
-
-    /// <summary>
-    /// 1/60 秒のフレームを回す
-    /// </summary>
-    static void Frames(int count) {
-        for (int i = 0; i < count; i++) {
-            PlayerLoop.Frame(1f / 60f);
-        }
-    }
-
-    /// <summary>
-    /// タップを届ける
-    /// </summary>
-    static void Tap(GameObject target) {
-        target.GetComponent<IPointerClickHandler>().OnPointerClick(new PointerEventData());
     }
 
     static string Name(Sprite sprite) {

@@ -1,7 +1,8 @@
-// Stand-in for the engine's loading of the game's one scene and its prefabs: the scene files are
-// not written, so this creates their objects with the components and Inspector values the scripts need.
+// Stand-in for the engine's part: loading the game's one scene and its prefabs (the scene files are not
+// written, so this creates their objects with the Inspector values the scripts need), running frames and delivering taps.
 using System;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using SylaRiaFramework;
 
@@ -54,6 +55,22 @@ public static class Scene {
         Resources.Add("Prefab/SubStoryMemoirsPopup", memoirs);
         Resources.Add("Prefab/tutorial_arrow", new GameObject("tutorial_arrow", typeof(SpriteRenderer)));
         Resources.Add("Prefab/SimplePop", new GameObject("SimplePop"));
+    }
+
+    /// <summary>
+    /// 1/60 秒のフレームを回す
+    /// </summary>
+    public static void Frames(int count) {
+        for (int i = 0; i < count; i++) {
+            PlayerLoop.Frame(1f / 60f);
+        }
+    }
+
+    /// <summary>
+    /// イベントシステムと同じくタップを届ける
+    /// </summary>
+    public static void Tap(GameObject target) {
+        target.GetComponent<IPointerClickHandler>().OnPointerClick(new PointerEventData());
     }
 
     private static GameObject Child(GameObject parent, string name, params Type[] components) {

@@ -18,25 +18,25 @@ public class CharacterTests : GameTest {
         Scene.Load();
         TouchProd touchProd = Find("TouchProd").GetComponent<TouchProd>();
 
-        Frames(13);
+        Scene.Frames(13);
         Assert.Equal("Image/main_bg/eventCG_bg1", SpriteName("TouchProd"));
         Assert.Equal("Image/chara/DQN1_1_1", SpriteName("chara"));
-        Frames(13);
+        Scene.Frames(13);
         Assert.Equal("Image/chara/DQN1_1_2", SpriteName("chara"));
 
         App.isExpClock = true;
-        Frames(1);
+        Scene.Frames(1);
         Assert.Equal(1, touchProd.status);
         Assert.False(App.isExpClock);
-        Frames(30);
+        Scene.Frames(30);
         Assert.Equal(0, touchProd.status);
 
         App.isEnemyExist = true;
-        Frames(1);
+        Scene.Frames(1);
         Assert.Equal("Image/enemy_bg/enemyCG02", SpriteName("TouchProd"));
         Assert.Null(SpriteName("chara"));
         App.isEnemyExist = false;
-        Frames(1);
+        Scene.Frames(1);
         Assert.Equal("Image/main_bg/eventCG_bg1", SpriteName("TouchProd"));
         Assert.NotNull(SpriteName("chara"));
     }

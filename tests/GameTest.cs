@@ -1,6 +1,5 @@
 using System.IO;
 using UnityEngine;
-using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using SylaRiaFramework;
 using Xunit;
@@ -44,22 +43,6 @@ public abstract class GameTest {
 
     protected static string NewFolder() {
         return Directory.CreateTempSubdirectory().FullName;
-    }
-
-    /// <summary>
-    /// 1/60 秒のフレームを回す
-    /// </summary>
-    protected static void Frames(int count) {
-        for (int i = 0; i < count; i++) {
-            PlayerLoop.Frame(1f / 60f);
-        }
-    }
-
-    /// <summary>
-    /// イベントシステムと同じくタップを届ける
-    /// </summary>
-    protected static void Tap(GameObject target) {
-        target.GetComponent<IPointerClickHandler>().OnPointerClick(new PointerEventData());
     }
 
     protected static GameObject Find(string name) {

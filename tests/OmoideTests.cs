@@ -12,7 +12,7 @@ public class OmoideTests : GameTest {
     public void AlbumShowsUnlockedRowsRedrawsOnChangeAndSelectsOnTap() {
         App.omoide[1] = -1;
         Scene.Load();
-        Frames(1);
+        Scene.Frames(1);
         GameObject row1 = Find("RowOmoide").FindDeep("Row1");
         GameObject row2 = Find("RowOmoide").FindDeep("Row2");
 
@@ -22,9 +22,9 @@ public class OmoideTests : GameTest {
         Assert.False(row2.GetComponent<Button>().enabled);
 
         App.omoide[1] = 0;
-        Frames(1);
+        Scene.Frames(1);
         Assert.Equal("Image/event_icon/event_icon2", SpriteName(row2));
-        Tap(row2);
+        Scene.Tap(row2);
         Assert.Equal(2, App.selectOmoideID);
     }
 
@@ -32,16 +32,16 @@ public class OmoideTests : GameTest {
     public void ToggleFlipsTheBackgroundChangeOnAMemoryWithValueOne() {
         App.omoide[0] = 1;
         Scene.Load();
-        Frames(1);
+        Scene.Frames(1);
         GameObject button = Find("OmoideButton");
         Assert.Equal("Image/UI/bt_fucking", SpriteName(button));
 
-        Tap(button);
-        Frames(1);
+        Scene.Tap(button);
+        Scene.Frames(1);
         Assert.True(App.isDestroyedBGChange);
         Assert.Equal("Image/UI/bt_fuck", SpriteName(button));
-        Tap(button);
-        Frames(1);
+        Scene.Tap(button);
+        Scene.Frames(1);
         Assert.False(App.isDestroyedBGChange);
         Assert.Equal("Image/UI/bt_fucking", SpriteName(button));
     }
@@ -49,12 +49,12 @@ public class OmoideTests : GameTest {
     [Fact]
     public void ToggleIgnoresTapsAtZeroOrBelowAndZeroResetsIt() {
         Scene.Load();
-        Frames(1);
-        Tap(Find("OmoideButton"));
+        Scene.Frames(1);
+        Scene.Tap(Find("OmoideButton"));
         Assert.False(App.isDestroyedBGChange);
 
         App.isDestroyedBGChange = true;
-        Frames(1);
+        Scene.Frames(1);
         Assert.False(App.isDestroyedBGChange);
         Assert.Equal("Image/UI/bt_fuck", SpriteName(Find("OmoideButton")));
     }
@@ -64,18 +64,18 @@ public class OmoideTests : GameTest {
         App.stage = 3;
         App.omoide[2] = 1;
         Scene.Load();
-        Frames(1);
+        Scene.Frames(1);
         GameObject background = Find("OmoideBG");
         Assert.Equal("Image/event_image/event_image_03_0", SpriteName(background));
 
         App.isDestroyedBGChange = true;
-        Frames(1);
+        Scene.Frames(1);
         Assert.Equal("Image/event_image/event_image_03_1", SpriteName(background));
         App.isDestroyedBGChange = false;
-        Frames(1);
+        Scene.Frames(1);
         Assert.Equal("Image/event_image/event_image_03_0", SpriteName(background));
-        Tap(Find("RowOmoide").FindDeep("Row1"));
-        Frames(1);
+        Scene.Tap(Find("RowOmoide").FindDeep("Row1"));
+        Scene.Frames(1);
         Assert.Equal("Image/event_image/event_image_01_0", SpriteName(background));
     }
 }

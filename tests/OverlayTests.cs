@@ -18,9 +18,9 @@ public class OverlayTests : GameTest {
         Scene.Load();
         Text text = Find("Console").GetComponent<Text>();
 
-        Frames(60);
+        Scene.Frames(60);
         Assert.Equal(string.Empty, text.text);
-        Frames(1);
+        Scene.Frames(1);
         Assert.Equal(string.Join(Environment.NewLine, "-----FPS解析-----", "60.000 FPS", "60.000 FPS ave",
             "TextureSizeOnMem:2.00MB", "audioSizeOnMem:0.50MB", "resume:1.5", "old resume:2.0", "", "", ""), text.text);
     }
@@ -30,12 +30,12 @@ public class OverlayTests : GameTest {
         Scene.Load();
         SpriteRenderer effect = Find("MeiwakuAnim").GetComponent<SpriteRenderer>();
 
-        Frames(15);
+        Scene.Frames(15);
         Assert.InRange(effect.color.a, 0.74f, 0.76f);
-        Frames(15);
+        Scene.Frames(15);
         Assert.InRange(effect.color.a, 0.49f, 0.51f);
         Assert.InRange(effect.transform.localScale.x, 0.8f, 1.2f);
-        Frames(31);
+        Scene.Frames(31);
         Assert.Null(Find("MeiwakuAnim"));
     }
 
@@ -44,13 +44,13 @@ public class OverlayTests : GameTest {
         Scene.Load();
         Animator animator = Find("SpecialAnimation").GetComponent<Animator>();
 
-        Frames(1);
+        Scene.Frames(1);
         Assert.Equal("Stop", animator.stateName);
         App.isEffectAnim = true;
-        Frames(1);
+        Scene.Frames(1);
         Assert.Equal("effect_1", animator.stateName);
         App.isEffectAnim = false;
-        Frames(1);
+        Scene.Frames(1);
         Assert.Equal("Stop", animator.stateName);
     }
 
@@ -60,7 +60,7 @@ public class OverlayTests : GameTest {
         Scene.Load();
         Find("RowFooter").transform.position = new Vector3(0f, -500f, 0f);
 
-        Frames(1);
+        Scene.Frames(1);
         Vector2 size = Find("Footer").GetComponent<RectTransform>().sizeDelta;
         Assert.Equal(640f, size.x);
         Assert.InRange(size.y, 280f * 0.78f, 280f * 0.80f);

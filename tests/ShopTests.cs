@@ -24,7 +24,7 @@ public class ShopTests : GameTest {
         App.enemyLog[1, 2] = "0";
         App.enemyLog[1, 3] = "Enemy 5";
         Scene.Load();
-        Frames(1);
+        Scene.Frames(1);
 
         Assert.Equal("Enemy 1" + Environment.NewLine + "1200", Label("bt_enemy_log_1"));
         Assert.Equal("Image/enemy/icon_enemy_1", SpriteName(Find("bt_enemy_log_1")));
@@ -44,7 +44,7 @@ public class ShopTests : GameTest {
         Scene.Load();
         Find("bt_review").FindDeep("Text").GetComponent<Text>().text = "review";
         Find("bt_review").GetComponent<Image>().sprite = Resources.Load<Sprite>("Image/UI/bt_review");
-        Frames(1);
+        Scene.Frames(1);
 
         Assert.False(Find("bt_enemy_log_1").GetComponent<Image>().enabled);
         Assert.False(Find("bt_enemy_log_1").GetComponent<Button>().interactable);
@@ -56,7 +56,7 @@ public class ShopTests : GameTest {
 
         App.isEnemyExist = true;
         Find("WindowShop").AddComponent<ShopContents>();
-        Frames(1);
+        Scene.Frames(1);
         Assert.Equal("Enemy 2" + Environment.NewLine + "逃げられた", Label("bt_enemy_log_2"));
     }
 }

@@ -21,7 +21,7 @@ public class StatusTests : GameTest {
         App.cntLookedStory[0] = 1;
         App.cntLookedStory[2] = 2;
         Scene.Load();
-        Frames(1);
+        Scene.Frames(1);
 
         Assert.Equal("Image/None", SpriteName(Icon("RowDailyWork", 1)));
         Assert.False(Icon("RowDailyWork", 1).GetComponent<Button>().interactable);
@@ -33,7 +33,7 @@ public class StatusTests : GameTest {
 
         App.dailywork[0] = 1;
         App.cntLookedStory[1] = 1;
-        Frames(1);
+        Scene.Frames(1);
         Assert.Equal("Image/evo_icon/icon__Father0", SpriteName(Icon("RowDailyWork", 1)));
         Assert.Equal("Image/story_icon/story_01", SpriteName(Icon("RowStory", 2)));
         Assert.Equal("Image/substory_icon/story_01", SpriteName(Icon("RowSubStory", 2)));
@@ -50,15 +50,15 @@ public class StatusTests : GameTest {
         App.isAnnotation[1][1] = true;
         App.cntLookedStory[1] = 1;
         Scene.Load();
-        Frames(1);
+        Scene.Frames(1);
 
-        Tap(Icon("RowDailyWork", 2));
+        Scene.Tap(Icon("RowDailyWork", 2));
         Assert.Equal(new byte[] { 1, 2, 3 }, File.ReadAllBytes(Application.persistentDataPath + "/Img/src.png"));
         Assert.False(App.isAnnotation[1][1]);
         Assert.NotNull(Find("dailywork_2"));
 
         App.isEventClickTrigger = false;
-        Tap(Icon("RowStory", 2));
+        Scene.Tap(Icon("RowStory", 2));
         Assert.Equal(2, StoryController.instance.storyID);
         Assert.Equal("StoryModeScene", App.sceneName);
         Assert.Equal(CameraUtility.instance.scenePos["StoryModeScene"], Find("Main Camera").transform.position);
@@ -70,17 +70,17 @@ public class StatusTests : GameTest {
         App.dailywork[0] = 1;
         App.cntLookedStory[0] = 1;
         Scene.Load();
-        Frames(1);
+        Scene.Frames(1);
 
-        Tap(Icon("RowDailyWork", 1));
+        Scene.Tap(Icon("RowDailyWork", 1));
         Assert.False(App.isEventClickTrigger);
         User.SetData("tutorial_complete", 1);
-        Tap(Icon("RowDailyWork", 2));
+        Scene.Tap(Icon("RowDailyWork", 2));
         Assert.False(App.isEventClickTrigger);
-        Tap(Icon("RowDailyWork", 1));
+        Scene.Tap(Icon("RowDailyWork", 1));
         Assert.True(App.isEventClickTrigger);
         Assert.Null(Find("dailywork_1"));
-        Tap(Icon("RowStory", 1));
+        Scene.Tap(Icon("RowStory", 1));
         Assert.Equal(0, StoryController.instance.storyID);
     }
 
@@ -93,15 +93,15 @@ public class StatusTests : GameTest {
             new List<string> { "b", "c" },
         };
         Scene.Load();
-        Frames(1);
+        Scene.Frames(1);
 
-        Tap(Icon("RowSubStory", 3));
-        Frames(1);
+        Scene.Tap(Icon("RowSubStory", 3));
+        Scene.Frames(1);
         GameObject popup = Find("SubStoryMemoirsPopup");
         string n = Environment.NewLine;
         Assert.Equal("b" + n + n + "c" + n + n, popup.FindDeep("Text").GetComponent<Text>().text);
         popup.GetComponent<SubStoryMemoirsPopup>().OnClose();
-        Frames(1);
+        Scene.Frames(1);
         Assert.Equal(0, App.selectStoryID);
         Assert.Null(Find("SubStoryMemoirsPopup"));
     }
@@ -110,7 +110,7 @@ public class StatusTests : GameTest {
     public void MemoirsPopupClosesItselfWhenNothingIsSelected() {
         Scene.Load();
         Util.CreateGameObject("Prefab/SubStoryMemoirsPopup", "SubStoryMemoirsPopup", null);
-        Frames(1);
+        Scene.Frames(1);
         Assert.Null(Find("SubStoryMemoirsPopup"));
     }
 }

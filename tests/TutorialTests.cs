@@ -13,10 +13,10 @@ public class TutorialTests : GameTest {
     /// 条件が揃うまで進まず、揃うと step n に進む
     /// </summary>
     private static void Step(int n, Action condition) {
-        Frames(2);
+        Scene.Frames(2);
         Assert.False(User.IsUserData("T" + n + "S"));
         condition();
-        Frames(1);
+        Scene.Frames(1);
         Assert.True(User.IsUserData("T" + n + "S"));
     }
 
@@ -24,7 +24,7 @@ public class TutorialTests : GameTest {
     public void StepsAdvanceOnTheirConditionsToCompletion() {
         App.stage = 4;
         Scene.Load();
-        Frames(2);
+        Scene.Frames(2);
         Assert.Equal(new Vector3(0f, 0f, 5f), Find("tutorial_1").transform.position);
         Assert.Equal(new Vector3(305f, -758f, -10.2f), Find("tutorial_arrow").transform.position);
 
@@ -35,9 +35,9 @@ public class TutorialTests : GameTest {
         Step(5, () => App.prod = 10);
         Assert.Equal(1001, App.enemyAppearCheckCnt);
         App.isEnemyExist = true;
-        Frames(110);
+        Scene.Frames(110);
         Assert.False(User.IsUserData("T6S"));
-        Frames(15);
+        Scene.Frames(15);
         Assert.True(User.IsUserData("enable_enemy_touch"));
         Assert.Equal(0, App.enemyAppearCheckCnt);
         Step(7, () => App.isEnemyExist = false);
@@ -49,7 +49,7 @@ public class TutorialTests : GameTest {
         Step(11, () => App.sceneName = "HomeScene");
         Step(12, () => App.prod = 15);
         App.isEnemyExist = true;
-        Frames(10);
+        Scene.Frames(10);
         Assert.True(User.IsUserData("T13S"));
         Step(14, () => App.isEnemyExist = false);
         Assert.True(User.IsUserData("enable_shop_boost"));
@@ -60,7 +60,7 @@ public class TutorialTests : GameTest {
         Step(19, () => App.sceneName = "HomeScene");
 
         App.prod = 20;
-        Frames(3);
+        Scene.Frames(3);
         Assert.NotNull(Find("tutorial_19"));
         Assert.Contains("tutorial_complete", File.ReadAllText(Path.Combine(Application.persistentDataPath, "user.txt")));
         Assert.Equal(4, PlayerPrefs.GetInt("stage"));
@@ -73,19 +73,19 @@ public class TutorialTests : GameTest {
         User.SetData("enable_shop_boost", 1);
         App.isLoadingAnim = true;
         Scene.Load();
-        Frames(2);
+        Scene.Frames(2);
         Assert.True(User.IsUserData("T5S"));
         Assert.Null(Find("tutorial_arrow"));
 
         App.isLoadingAnim = false;
-        Frames(1);
+        Scene.Frames(1);
         Assert.False(User.IsUserData("T5S"));
         Assert.False(User.IsUserData("enable_shop_boost"));
         App.sceneName = "StoryModeScene";
-        Frames(2);
+        Scene.Frames(2);
         Assert.Null(Find("tutorial_1"));
         App.sceneName = "HomeScene";
-        Frames(1);
+        Scene.Frames(1);
         Assert.NotNull(Find("tutorial_1"));
     }
 }
