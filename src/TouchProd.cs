@@ -10,7 +10,7 @@ public class TouchProd : MonoBehaviour {
 
     private bool isEnemy;
     /// <summary>
-    /// Starts at -1 so the first Update always loads the sprites for the current stage.
+    /// Starts at -1 so the first UpdateStage, run from Start, loads the sprites for the current stage.
     /// </summary>
     private int stage = -1;
     private SpriteRenderer sr, srChara;
@@ -91,7 +91,7 @@ public class TouchProd : MonoBehaviour {
         this.status = 0;
         this.animCnt = 0;
         this.isEnemy = false;
-
+        this.UpdateStage();
     }
 
     /// <summary>
@@ -147,8 +147,7 @@ public class TouchProd : MonoBehaviour {
         this.isEnemy = SylaRiaFramework.App.isEnemyExist;
         if (this.isEnemy) {
             this.srChara.sprite = null;
-            // UpdateStage has to have run at least once beforehand, or stage is still -1 and this
-            // index is out of range.
+            // Start has run UpdateStage, so stage is already set.
             this.sr.sprite = Resources.Load<Sprite>(this.enemy[this.stage - 1]);
         } else {
             this.srChara.sprite = this.normalSprite[this.animCnt];

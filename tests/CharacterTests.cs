@@ -40,4 +40,16 @@ public class CharacterTests : GameTest {
         Assert.Equal("Image/main_bg/eventCG_bg1", SpriteName("TouchProd"));
         Assert.NotNull(SpriteName("chara"));
     }
+
+    [Fact]
+    public void EnemyPresentOnTheFirstFrameShowsItsBackground() {
+        App.stage = 3;
+        App.isEnemyExist = true;
+        Scene.Load();
+        Scene.Frames(1);
+        Assert.Equal("Image/enemy_bg/enemyCG03", SpriteName("TouchProd"));
+        App.isEnemyExist = false;
+        Scene.Frames(1);
+        Assert.Equal("Image/main_bg/eventCG_bg2", SpriteName("TouchProd"));
+    }
 }
