@@ -18,7 +18,7 @@ public class SpecialAnimation : MonoBehaviour {
 
         // Cached so Update only replays the animator when App.isEffectAnim actually flips.
         this.isAnim = SylaRiaFramework.App.isEffectAnim;
-        animator.Play("Stop");
+        this.UpdateAnim();
     }
     
     /// <summary>

@@ -41,17 +41,18 @@ public class OverlayTests : GameTest {
 
     [Fact]
     public void SpecialAnimationPlaysWhileTheEffectFlagIsOn() {
+        App.isEffectAnim = true;
         Scene.Load();
         Animator animator = Find("SpecialAnimation").GetComponent<Animator>();
 
-        Scene.Frames(1);
-        Assert.Equal("Stop", animator.stateName);
-        App.isEffectAnim = true;
         Scene.Frames(1);
         Assert.Equal("effect_1", animator.stateName);
         App.isEffectAnim = false;
         Scene.Frames(1);
         Assert.Equal("Stop", animator.stateName);
+        App.isEffectAnim = true;
+        Scene.Frames(1);
+        Assert.Equal("effect_1", animator.stateName);
     }
 
     [Fact]
