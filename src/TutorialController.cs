@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Globalization;
 using SylaRiaFramework;
 
 /// <summary>
@@ -387,12 +388,12 @@ public class TutorialController : MonoBehaviour {
         Destroy(arrow);
         arrow = Util.CreateGameObject("Prefab/tutorial_arrow", "tutorial_arrow", transform);
         var pos = arrow_pos_enemy[n].Split(",".ToCharArray());
-        // Uses the device's culture for parsing; each entry must hold exactly four comma-separated
-        // numbers x, y, z and rotation in degrees.
-        var x = float.Parse(pos[0]);
-        var y = float.Parse(pos[1]);
-        var z = float.Parse(pos[2]);
-        var rot = float.Parse(pos[3]);
+        // Parses with the invariant culture, not the device's; each entry must hold exactly four
+        // comma-separated numbers x, y, z and rotation in degrees.
+        var x = float.Parse(pos[0], CultureInfo.InvariantCulture);
+        var y = float.Parse(pos[1], CultureInfo.InvariantCulture);
+        var z = float.Parse(pos[2], CultureInfo.InvariantCulture);
+        var rot = float.Parse(pos[3], CultureInfo.InvariantCulture);
         arrow.transform.position = new Vector3(x, y, z);
         arrow.transform.Rotate(new Vector3(0, 0, 1), rot);
     }

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using UnityEngine;
 using SylaRiaFramework;
@@ -23,8 +24,10 @@ public class TutorialTests : GameTest {
     [Fact]
     public void StepsAdvanceOnTheirConditionsToCompletion() {
         App.stage = 4;
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
         Scene.Load();
         Scene.Frames(2);
+        CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
         Assert.Equal(new Vector3(0f, 0f, 5f), Find("tutorial_1").transform.position);
         Assert.Equal(new Vector3(305f, -758f, -10.2f), Find("tutorial_arrow").transform.position);
 
