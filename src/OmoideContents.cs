@@ -24,7 +24,7 @@ public class OmoideContents : MonoBehaviour {
         omoide = new int[SylaRiaFramework.App.omoide.Length];
 
         // StatusContentsゲームオブジェクト生成
-        for (int i = 0; i < omoide.Length - 1; i++) {
+        for (int i = 0; i < omoide.Length; i++) {
             Util.CreateGameObject("Prefab/StatusImage", "Row" + (i + 1), obj["RowOmoide"].transform);
             this.omoide[i] = SylaRiaFramework.App.omoide[i];
             this.UpdateOmoide(i);
@@ -40,7 +40,7 @@ public class OmoideContents : MonoBehaviour {
             return;
         }
 
-        for (int i = 0; i < omoide.Length - 1; i++) {
+        for (int i = 0; i < omoide.Length; i++) {
             if (this.omoide[i] != SylaRiaFramework.App.omoide[i]) {
                 this.omoide[i] = SylaRiaFramework.App.omoide[i];
                 this.UpdateOmoide(i);
@@ -65,6 +65,7 @@ public class OmoideContents : MonoBehaviour {
         Button button = obj["RowOmoide"].FindDeep("Row" + n).GetComponent<Button>();
         // タップでこのおもいでを選択
         if (button.onClick.GetPersistentEventCount() == 0) {
+            button.onClick.RemoveAllListeners();
             button.onClick.AddListener(delegate () { SylaRiaFramework.App.selectOmoideID = n; });
         }
 

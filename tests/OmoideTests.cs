@@ -20,6 +20,7 @@ public class OmoideTests : GameTest {
         Assert.True(row1.GetComponent<Button>().enabled);
         Assert.Null(SpriteName(row2));
         Assert.False(row2.GetComponent<Button>().enabled);
+        Assert.Equal("Image/event_icon/event_icon10", SpriteName(Find("RowOmoide").FindDeep("Row10")));
 
         App.omoide[1] = 0;
         Scene.Frames(1);

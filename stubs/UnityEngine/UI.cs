@@ -15,6 +15,10 @@ namespace UnityEngine.Events {
             this.listeners.Add(call);
         }
 
+        public void RemoveAllListeners() {
+            this.listeners.Clear();
+        }
+
         public void Invoke() {
             foreach (UnityAction call in this.listeners.ToArray()) {
                 call();
