@@ -100,8 +100,9 @@ public class StatusContents : MonoBehaviour {
         Transform t = row.transform.FindDeep("Image" + (i + 1)).transform;
         // このボタンの方は変更がないので
         Button button = t.GetComponent<Button>();
-        // A listener is added only when the button has no persistent (Inspector) listeners.
+        // When the button has no persistent (Inspector) listeners, the one added here replaces the last.
         if (button.onClick.GetPersistentEventCount() == 0) {
+            button.onClick.RemoveAllListeners();
             button.onClick.AddListener(delegate () {
 
                 if (!User.IsUserData("tutorial_complete")) {
@@ -109,7 +110,7 @@ public class StatusContents : MonoBehaviour {
                 }
 
                 // App.isEventClickTrigger blocks a second tap while the first is being handled; it
-                // is set here and is not cleared in this class.
+                // is set here, and this class clears it only when the download fails.
                 if (!App.isEventClickTrigger) {
                     App.isEventClickTrigger = true;
                     ButtonDailyWorkThum(i);
@@ -136,10 +137,12 @@ public class StatusContents : MonoBehaviour {
     private IEnumerator EvoShare(int fileID, Action<int> callback) {
 
         // Downloads the face image for fileID and writes it to Img/src.png under the persistent
-        // data path; on a download error the callback is never called.
+        // data path; on a download error the callback is never called and the tap guard is cleared.
         using (WWW www = new WWW(SylaRiaFramework.Server.APP_ROOT + "/screenshot/face/" + "icon__Father" + fileID + ".png")) {
             yield return www;
             if (www.error != null) {
+                Debug.Log(www.error);
+                App.isEventClickTrigger = false;
                 yield break;
             }
 
@@ -190,6 +193,7 @@ public class StatusContents : MonoBehaviour {
             img = obj.GetComponent<Image>();
 
             if (button.onClick.GetPersistentEventCount() == 0) {
+                button.onClick.RemoveAllListeners();
                 button.onClick.AddListener(delegate () {
 
                     if (!User.IsUserData("tutorial_complete")) {
@@ -199,9 +203,8 @@ public class StatusContents : MonoBehaviour {
                     if (!App.isEventClickTrigger) {
                         App.isEventClickTrigger = true;
                         ButtonStoryThum(i);
-                        // The handler passes its already 1-based i back into UpdateStory, which
-                        // shifts it up by one more.
-                        UpdateStory(i);
+                        // i is 1-based here, and UpdateStory takes the 0-based index.
+                        UpdateStory(i - 1);
                     }
                 });
             }
@@ -228,6 +231,7 @@ public class StatusContents : MonoBehaviour {
 
                 button = transform.FindDeep("RowSubStory").transform.FindDeep("Image" + (i)).gameObject.GetComponent<Button>();
                 if (button.onClick.GetPersistentEventCount() == 0) {
+                    button.onClick.RemoveAllListeners();
                     button.onClick.AddListener(delegate () {
 
                         if (!User.IsUserData("tutorial_complete")) {
@@ -237,7 +241,7 @@ public class StatusContents : MonoBehaviour {
                         if (!App.isEventClickTrigger) {
                             App.isEventClickTrigger = true;
                             ButtonSubStoryThum(i);
-                            UpdateStory(i);
+                            UpdateStory(i - 1);
                         }
                     });
                 }

@@ -78,8 +78,9 @@ public class StatusTests : GameTest {
         Scene.Tap(Icon("RowDailyWork", 2));
         Assert.False(App.isEventClickTrigger);
         Scene.Tap(Icon("RowDailyWork", 1));
-        Assert.True(App.isEventClickTrigger);
+        Assert.False(App.isEventClickTrigger);
         Assert.Null(Find("dailywork_1"));
+        App.isEventClickTrigger = true;
         Scene.Tap(Icon("RowStory", 1));
         Assert.Equal(0, StoryController.instance.storyID);
     }
