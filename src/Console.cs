@@ -75,9 +75,9 @@ public class Console : MonoBehaviour {
         sb.AppendLine("-----FPS解析-----");
         sb.AppendLine( fps.ToString("0.000") + " FPS");
         sb.AppendLine( fpsAve.ToString("0.000") + " FPS ave" );
-        // Converts bytes to MB, dividing by 1048576, the same value as SIZE_MB.
-        sb.AppendLine("TextureSizeOnMem:" + ((float)(Util.texAmountSize) / 1048576f).ToString("0.00") + "MB");
-        sb.AppendLine("audioSizeOnMem:" + ((float)(SoundManager.soundAmountSize) / 1048576f).ToString("0.00") + "MB");
+        // Converts bytes to MB.
+        sb.AppendLine("TextureSizeOnMem:" + ((float)Util.texAmountSize / SIZE_MB).ToString("0.00") + "MB");
+        sb.AppendLine("audioSizeOnMem:" + ((float)SoundManager.soundAmountSize / SIZE_MB).ToString("0.00") + "MB");
         sb.AppendLine("resume:" + SylaRiaFramework.App.resumeTimer.ToString("0.0"));
         sb.AppendLine("old resume:" + SylaRiaFramework.App.oldResumeTimer.ToString("0.0"));
         sb.AppendLine ();
