@@ -18,8 +18,8 @@ public class OmoideButton : MonoBehaviour, IPointerClickHandler {
         // Loads lazily from Update, because this class has no Start.
         if (this.sprites == null) {
             this.sprites = new Sprite[2];
-            this.sprites[0] = Resources.Load<Sprite>("Image/UI/bt_fuck"); ;
-            this.sprites[1] = Resources.Load<Sprite>("Image/UI/bt_fucking"); ;
+            this.sprites[0] = Resources.Load<Sprite>("Image/UI/bt_fuck");
+            this.sprites[1] = Resources.Load<Sprite>("Image/UI/bt_fucking");
         }
 
         if (this.uiimage == null) {
@@ -63,6 +63,6 @@ public class OmoideButton : MonoBehaviour, IPointerClickHandler {
         if (modeValue <= 0) {
             return;
         }
-        SylaRiaFramework.App.isDestroyedBGChange = (SylaRiaFramework.App.isDestroyedBGChange) ? false : true;
+        SylaRiaFramework.App.isDestroyedBGChange = !SylaRiaFramework.App.isDestroyedBGChange;
     }
 }
