@@ -14,9 +14,9 @@ public class Suspension : MonoBehaviour {
         this.rt = GetComponent<RectTransform>();
         // Scales the footer height by screen height: 1136 px gives about 0.73, 1920 px about 0.79;
         // the result is clamped to between 0.5 and 1.
-        this.alpha = Mathf.Clamp((Mathf.Pow((float)Screen.height, 0.01f) * 10f) - 10, 0.5f, 1f);
+        this.alpha = Mathf.Clamp((Mathf.Pow(Screen.height, 0.01f) * 10f) - 10, 0.5f, 1f);
        
-        Debug.Log("ScreenHeight:" + Screen.height + "/a:" + ((Mathf.Pow((float)Screen.height, 0.01f) * 10f) - 10));
+        Debug.Log("ScreenHeight:" + Screen.height + "/a:" + ((Mathf.Pow(Screen.height, 0.01f) * 10f) - 10));
 
         this.footerPos = this.transform.FindChild("RowFooter").GetComponent<RectTransform>();
 	}
