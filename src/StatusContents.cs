@@ -146,9 +146,8 @@ public class StatusContents : MonoBehaviour {
                 yield break;
             }
 
-            var ba = www.bytes;
             Directory.CreateDirectory(Application.persistentDataPath + "/Img");
-            File.WriteAllBytes(Application.persistentDataPath + "/Img/src.png", ba);
+            File.WriteAllBytes(Application.persistentDataPath + "/Img/src.png", www.bytes);
 
             callback(fileID);
         }
@@ -229,7 +228,6 @@ public class StatusContents : MonoBehaviour {
                 button = obj.GetComponent<Button>();
                 img = obj.GetComponent<Image>();
 
-                button = transform.FindDeep("RowSubStory").transform.FindDeep("Image" + (i)).gameObject.GetComponent<Button>();
                 if (button.onClick.GetPersistentEventCount() == 0) {
                     button.onClick.RemoveAllListeners();
                     button.onClick.AddListener(delegate () {
