@@ -14,7 +14,7 @@ public class SubStoryMemoirsPopup : MonoBehaviour {
     void Start () {
         // 本文テキストの取得
         GameObject textObj = this.transform.FindDeep("Text", false);
-        var textku = textObj.GetComponent<Text>();
+        var bodyText = textObj.GetComponent<Text>();
 
         // Story IDs start at 1; zero or a negative ID means nothing is selected, so the popup
         // closes itself.
@@ -29,7 +29,7 @@ public class SubStoryMemoirsPopup : MonoBehaviour {
             builder.Append(text + System.Environment.NewLine + System.Environment.NewLine);
         }
 
-        textku.text = App.Rep(builder.ToString());
+        bodyText.text = App.Rep(builder.ToString());
     }
 
     public void OnClose() {
